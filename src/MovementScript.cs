@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Animator state behaviour with no overrides.
+/// </summary>
+public class MovementScript : StateMachineBehaviour {
+}
