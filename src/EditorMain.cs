@@ -46,10 +46,10 @@ public class EditorMain : MonoBehaviour {
 		// Keeps the screen awake while the player edits.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-		// The label texts are set the other way round from the field names: buttonExit gets the
-		// save-and-quit text and buttonSave the back-without-saving text.
-		buttonExit.text = "Uložit a ukončit";
-		buttonSave.text = "Zpět bez uložení";
+		// buttonExit leaves without saving (the pause menu's quit), buttonSave saves and goes on
+		// (its restart).
+		buttonExit.text = "Zpět bez uložení";
+		buttonSave.text = "Uložit a ukončit";
 
 		// The pause menu's restart action saves first and then loads the next scene, same as
 		// saveAndExitBtn.

@@ -146,8 +146,8 @@ public class KuchyneMinihraMain : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Saved score is counter*50 while the live display shows counter*10; highScores index 1
-	/// belongs to this minigame.
+	/// Shows and saves counter*50, the score shown during the game; highScores index 1 belongs to
+	/// this minigame.
 	/// </summary>
 	void show_failed(string msg){		
 		Camera.main.GetComponent<SoundManagerScript>().playSoundFromList(failSound, 0.8f);
@@ -179,7 +179,7 @@ public class KuchyneMinihraMain : MonoBehaviour {
 			ukoncit(karta);
 		}else{
 			counter++;
-			txt_bodu.text = (counter * 10).ToString();
+			txt_bodu.text = (counter * 50).ToString();
 			UnityEngine.Object.Destroy (karta.gameObject);
 			Camera.main.GetComponent<SoundManagerScript>().playSoundFromList(coldSound, 0.8f);
 		}

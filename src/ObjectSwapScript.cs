@@ -145,7 +145,7 @@ public class ObjectSwapScript : MonoBehaviour {
       Camera.main.GetComponent<SoundManagerScript> ().playNativeSound ("click");
     // The pressed look shifts by the offsets; with defaults, 2.0 right and 1.3 up from the stored
     // positions.
-    g_objects [_selectedObject].transform.localPosition = new Vector3 (obj_out_pos.x + offset_x, obj_out_pos.y + offset_y);
+    g_objects [_selectedObject].transform.position = new Vector3 (obj_out_pos.x + offset_x, obj_out_pos.y + offset_y);
     gameObject.transform.position = new Vector3 (btn_out_pos.x + offset_x, btn_out_pos.y + offset_y);
   }
 
@@ -159,9 +159,7 @@ public class ObjectSwapScript : MonoBehaviour {
   }
 
   public void mouse_leave(){
-    // Sets localPosition from a value captured as a world position, so it matches mouse_up only
-    // when the parent sits at the origin.
-    g_objects [_selectedObject].transform.localPosition = obj_out_pos;
+    g_objects [_selectedObject].transform.position = obj_out_pos;
     gameObject.transform.position = btn_out_pos;
   }
 

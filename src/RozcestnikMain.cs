@@ -15,9 +15,8 @@ public class RozcestnikMain : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
-		// Divides by 100, so music_vol is a 0–100 scale; if music_vol is an int this is integer
-		// division and any value below 100 gives volume 0.
-		Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100;
+		// music_vol is a 0–100 scale; AudioSource volume runs 0 to 1.
+		Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100f;
 		// Keeps the screen awake while the hub is open, since play can involve long stretches
 		// without touch input.
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;

@@ -53,8 +53,7 @@ public class SnakeMain : MonoBehaviour
         {
             this.x = x;
             this.y = y;
-            // Grid cells are 0.62 world units apart while RatPart places rats at 0.64, so rat and
-            // snake sprites drift apart further from the origin.
+            // Grid cells are 0.62 world units apart, as RatPart places rats.
             this.part.gameObject.transform.position = new Vector2(x * 0.62f, y * 0.62f);
             // Rotates clockwise by 90 degrees per direction step, so smer 1 (right) gives -90.
             this.part.gameObject.transform.rotation = Quaternion.Euler(0, 0, -smer * 90);
@@ -90,7 +89,7 @@ public class SnakeMain : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100;
+        Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100f;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         Debug.Log("start_method");

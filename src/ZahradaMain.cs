@@ -26,7 +26,7 @@ public class ZahradaMain : MonoBehaviour
     void Start()
     {
 
-        Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100;
+        Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100f;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
         // Its Image is shown over the screen on mobile while a video plays and hidden again when
