@@ -90,4 +90,83 @@ static class Scene
     }
 
     public static GUI_Busy_script Busy() { return Add<GUI_Busy_script>("busy", null, false); }
+
+    public static Sprite[] Sprites(string name, int count)
+    {
+        return Enumerable.Range(0, count).Select(i => new Sprite { name = name + i }).ToArray();
+    }
+
+    /// <summary>Sets a public field of a scene script by name, as the inspector would; a missing field is skipped.</summary>
+    public static void Wire(object script, string field, object value)
+    {
+        script.GetType().GetField(field)?.SetValue(script, value);
+    }
+
+    /// <summary>The room's character panel: the body Image and six parts, four sprites each.</summary>
+    public static GUI_character Character(GUI_Default_Dialog_Box_Script dialog, GUI_Busy_script busy, GUI_Timer_Script timer)
+    {
+        var c = Add<GUI_character>("character", null, false);
+        c.gameObject.AddComponent<Image>();
+        c.g_body = Sprites("g_body", 4);
+        c.b_body = Sprites("b_body", 4);
+        foreach (string part in new[] { "xicht", "vlasy", "oci", "triko", "kalhoty", "boticky" })
+        {
+            var p = Add<characterObjectScript>(part, c.gameObject);
+            p.gameObject.AddComponent<Image>();
+            p.g_sprites = Sprites("g_" + part, 4);
+            p.b_sprites = Sprites("b_" + part, 4);
+            Wire(c, part, p.gameObject);
+        }
+        c.dialog = dialog; c.busy = busy; c.timer = timer;
+        return c;
+    }
+
+    /// <summary>A room scene (ZahradaMain, kuchyneMainScript, DilnaMain, ChodbaMain, DetskyPokojMain).</summary>
+    public class Room
+    {
+        public MonoBehaviour main;
+        public SoundManagerScript camera;
+        public GUI_Default_Dialog_Box_Script startDialog, restartDialog, finishDialog, firstFinishDialog, characterDialog;
+        public GUI_Menu_Pauza_script menu;
+        public Btn_pauza_script menuButton;
+        public GUI_Timer_Script timer;
+        public GUI_character character;
+        public GUI_Busy_script busy;
+        public GameObject scoreBoard, player, pila;
+        public Text score;
+        public stopScript konec;
+        public PlayVideo video;
+    }
+
+    public static Room MakeRoom<T>() where T : MonoBehaviour
+    {
+        var r = new Room { camera = Camera(), menu = Menu(), busy = Busy() };
+        r.video = r.camera.GetComponent<PlayVideo>();
+        var gui = Go("GUI", Go("Canvas"));
+        gui.AddComponent<Image>();
+        r.scoreBoard = Go("GUI_count", gui);
+        r.score = Text("variable_text", r.scoreBoard);
+        r.menuButton = Add<Btn_pauza_script>("menuButton", null, false);
+        r.menuButton.menu = r.menu; r.menuButton.busy = r.busy;
+        r.startDialog = Dialog("startDialog"); r.restartDialog = Dialog("restartDialog");
+        r.finishDialog = Dialog("finishDialog"); r.firstFinishDialog = Dialog("firstFinishDialog");
+        r.characterDialog = Dialog("characterDialog");
+        r.timer = Add<GUI_Timer_Script>("timer", null, false);
+        r.timer.FillObject = Go("fill", r.timer.gameObject);
+        r.timer.FillObject.AddComponent<Image>();
+        r.character = Character(r.characterDialog, r.busy, r.timer);
+        r.player = Go("Hugo", null, false);
+        r.player.AddComponent<Animator>();
+        r.konec = Add<stopScript>("konec");
+        r.konec.player = r.player;
+        r.pila = Go("pila");
+        r.pila.AddComponent<Animator>().enabled = false;
+        r.pila.AddComponent<AudioSource>().enabled = false;
+        r.main = Add<T>("main");
+        foreach (FieldInfo f in typeof(Room).GetFields().Where(f => f.Name != "main"))
+            Wire(r.main, f.Name, f.GetValue(r));
+        Wire(r.main, "menu_pauza", r.menu);
+        Wire(r.main, "prehravac", r.video);
+        return r;
+    }
 }
