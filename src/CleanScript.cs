@@ -86,8 +86,8 @@ public class CleanScript : MonoBehaviour
     void OnMouseUp()
     {
         // pushed is set only while the timer runs, so a drop after time is up just returns the
-        // tool.
-        if (pushed && inContact)
+        // tool; a solved stain is not counted again.
+        if (pushed && inContact && !isSolved)
         {
             animaceUrazu.isSolved = true;
             oilFlek.gameObject.GetComponent<SpriteRenderer>().enabled = false;
