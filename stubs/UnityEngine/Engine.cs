@@ -158,13 +158,12 @@ namespace UnityEngine
         public float volume = 1;
         public bool mute;
         public AudioClip clip;
-        public bool isPlaying;
         /// <summary>Stand-in only: the last clip given to PlayOneShot and its volume scale.</summary>
         public AudioClip lastOneShot;
         public float lastOneShotScale;
 
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip, float volumeScale) { lastOneShot = clip; lastOneShotScale = volumeScale; }
     }
 
