@@ -16,8 +16,7 @@ public class NativeSoundsScript : GUISoundManagerScript {
 
     public new void playSound(int sound, float volume)
     {
-        GetComponent<AudioSource>().volume = Settings.Instance.sounds_vol / 100f;
-        base.playSound(sound, volume);
+        playSound(audioClipList[sound], volume);
     }
 
     public void playSound(AudioClip sound, float volume)

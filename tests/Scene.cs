@@ -19,7 +19,6 @@ static class Scene
         Host.NewScene();
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "tests" + Environment.ProcessId + ".prefs");
         File.Delete(PlayerPrefs.path);
-        PlayerPrefs.path = PlayerPrefs.path;
         NewRun();
         foreach (FieldInfo f in typeof(Settings).Assembly.GetTypes()
             .SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
