@@ -169,6 +169,7 @@ public class DilnaMain : MonoBehaviour {
             {
                 timer.resume();
                 player.GetComponent<Animator>().SetInteger("smer", prehravac.smer);
+                pila.GetComponent<AudioSource>().mute = false;
 
                 menuButton.gameObject.SetActive(true);
                 scoreBoard.SetActive(true);

@@ -429,9 +429,10 @@ public class SnakeMain : MonoBehaviour
             mousePos.z = -10;
             mousePos = Camera.main.ScreenToWorldPoint(mousePos);
 
-            // A tap turns perpendicular to the current heading: moving sideways picks up or down
-            // by tap height against the head, moving vertically picks left or right.
-            if (smer % 2 > 0)
+            // A tap turns perpendicular to the last executed direction, as the arrow keys do:
+            // moving sideways picks up or down by tap height against the head, moving vertically
+            // picks left or right.
+            if (prev_smer % 2 > 0)
             {
                 if(mousePos.y > parts[0].part.gameObject.transform.position.y)
                 smer = 0;

@@ -110,7 +110,7 @@ public class RoomTests
     }
 
     [Fact]
-    public void WorkshopStartsTheSawAtTheSoundsVolumeAndMutesItForVideos()
+    public void WorkshopStartsTheSawAtTheSoundsVolumeAndMutesItWhileAVideoPlays()
     {
         Scene.Fresh();
         Settings.Instance.sounds_vol = 60;
@@ -118,8 +118,11 @@ public class RoomTests
         r.startDialog.close_clicked();
         Assert.True(r.pila.GetComponent<Animator>().enabled && r.pila.GetComponent<AudioSource>().enabled);
         Assert.Equal(0.6f, r.pila.GetComponent<AudioSource>().volume, 3);
+        r.video.uraz = false;
         r.video.StartAnimation(new[] { "video" });
         Assert.True(r.pila.GetComponent<AudioSource>().mute);
+        Scene.Run(1.1f);
+        Assert.False(r.pila.GetComponent<AudioSource>().mute);
     }
 
     static Scene.Room Start(System.Type room)

@@ -102,12 +102,18 @@ public class SnakeTests
     {
         Scene.Fresh();
         SnakeMain s = EatRat();
+        // Two taps within one step: right, then low on the left; the second turns against the
+        // last step (up), so the snake goes left and does not reverse.
         Input.mousePosition = new Vector3(1000, 384);
         Input.buttonsDown.Add(0);
+        Host.Frame();
+        Input.mousePosition = new Vector3(10, 10);
+        Input.buttonsDown.Add(0);
         Step(s, "");
-        Assert.Equal(0.62f, Head().x, 4);
+        Assert.Equal("", s.gameOverWindow.content);
+        Assert.Equal(-0.62f, Head().x, 4);
         Step(s, "down");
-        Step(s, "left");
+        Step(s, "right");
         Assert.Equal("Had kousnul sám sebe!", s.gameOverWindow.content);
         Scene.Run(0.5f);
         Assert.True(s.gameOverWindow.gameObject.activeSelf);
