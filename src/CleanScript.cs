@@ -85,9 +85,9 @@ public class CleanScript : MonoBehaviour
 
     void OnMouseUp()
     {
-        // pushed is set only while the timer runs, so a drop after time is up just returns the
-        // tool; a solved stain is not counted again.
-        if (pushed && inContact && !isSolved)
+        // A drop once time is up just returns the tool, even one picked up before; a solved stain
+        // is not counted again.
+        if (pushed && inContact && !isSolved && !timer.isOver)
         {
             animaceUrazu.isSolved = true;
             oilFlek.gameObject.GetComponent<SpriteRenderer>().enabled = false;

@@ -77,7 +77,7 @@ public class DragScript : MonoBehaviour {
 	}
 
 	void OnMouseUp () {
-		if (pushed && inContact) {
+		if (pushed && inContact && !timer.isOver) {
 			Camera.main.GetComponent<SoundManagerScript>().playSoundFromList(soundMouseUp, 0.75f);
 			if (newObject) {
 				animaceUrazu.isSolved = true;

@@ -73,7 +73,7 @@ public class DragTo_2 : MonoBehaviour {
 	void OnMouseUp () {
 		// The sorting order is reset on every release, whether or not the drop hits the target.
 		gameObject.GetComponent<SpriteRenderer>().sortingOrder = 0;
-		if (pushed && inContact) {
+		if (pushed && inContact && !timer.isOver) {
 			Camera.main.GetComponent<SoundManagerScript>().playSoundFromList(soundMouseUp, 0.75f);
 			if (animate) {
 				cilovaPozice.GetComponent<Animator>().enabled = true;

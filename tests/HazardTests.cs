@@ -51,13 +51,20 @@ public class HazardTests
         var click = Hazard<ClickScript>();
         var drag = Hazard<DragScript>();
         drag.dragTo = Target("kos");
+        var drag2 = Hazard<DragTo_2>();
+        drag2.cilovaPozice = Target("misto"); drag2.object_2 = Target("ulozeno");
+        var clean = Hazard<CleanScript>();
+        clean.oilFlek = Target("flek", true);
         Host.Frame();
         saw.SendMessage("OnMouseDown");
         Assert.True(Solved(saw) && !r.pila.GetComponent<Animator>().enabled);
+        // held on their targets while time runs out, dropped after
+        Hold(drag, drag.dragTo); Hold(drag2, drag2.cilovaPozice); Hold(clean, clean.oilFlek);
         r.timer.button_clicked();
         click.SendMessage("OnMouseDown");
+        foreach (Component h in new Component[] { drag, drag2, clean }) h.SendMessage("OnMouseUp");
         Drop(drag, drag.dragTo);
-        Assert.False(Solved(click) || Solved(drag));
+        Assert.False(Solved(click) || Solved(drag) || Solved(drag2) || Solved(clean));
         Assert.Equal("0/6", r.score.text);
     }
 
@@ -114,8 +121,13 @@ public class HazardTests
 
     static void Drop(Component h, GameObject target)
     {
+        Hold(h, target);
+        h.SendMessage("OnMouseUp");
+    }
+
+    static void Hold(Component h, GameObject target)
+    {
         h.SendMessage("OnMouseDown");
         h.SendMessage("OnTriggerEnter2D", Scene.Add<Collider2D>(target.name));
-        h.SendMessage("OnMouseUp");
     }
 }
