@@ -196,6 +196,7 @@ public class ChodbaMain : MonoBehaviour {
         }
         else //else - nezobrazuj je - zobraz menu a start casovace
         {
+            Show_instructions = true;
             //zobraz menu
             timer.gameObject.SetActive(true);
             character.gameObject.SetActive(true);

@@ -188,6 +188,7 @@ public class DilnaMain : MonoBehaviour {
 
             startDialog.gameObject.SetActive(true);
         } else {
+            Show_instructions = true;
             timer.gameObject.SetActive(true);
             character.gameObject.SetActive(true);
             menuButton.gameObject.SetActive(true);

@@ -143,6 +143,7 @@ public class ZahradaMain : MonoBehaviour
         }
         else
         {
+            Show_instructions = true;
             timer.gameObject.SetActive(true);
             character.gameObject.SetActive(true);
             menuButton.gameObject.SetActive(true);

@@ -130,6 +130,7 @@ public class kuchyneMainScript : MonoBehaviour {
 			startDialog.content_b = "Připrav kuchyni tak, aby se Hugo mohl bezpečně napít šťávy.";
 			startDialog.gameObject.SetActive(true);		
 		}else{
+			Show_instructions = true;
 			timer.gameObject.SetActive(true);
 			character.gameObject.SetActive(true);			
 			menuButton.gameObject.SetActive(true);

@@ -13,7 +13,14 @@ public class RoomTests
     {
         Scene.Fresh();
         Settings.Instance.levelProgres = progress - 1;
+        // a retry skips the instructions once; the next entry, here after the editor, shows them
+        Start(room).main.SendMessage("hrat_znovu");
         Scene.Room r = Start(room);
+        Assert.False(r.startDialog.gameObject.activeSelf);
+        r.character.onCharacterClick();
+        r.characterDialog.close_clicked();
+        Assert.Equal("editor", Application.loadedLevelName);
+        r = Start(room);
         Assert.True(r.startDialog.gameObject.activeSelf);
         Assert.Equal("Instrukce", r.startDialog.title);
         r.startDialog.close_clicked();
