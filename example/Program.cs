@@ -1,8 +1,9 @@
 // The start: the game's first scene, uvodni_obrazovka, with its objects made and wired as the engine
 // would load it, run by the stand-in's frame loop. Clicks come as lines on standard input, each an
 // object of the scene and a button handler on it (e.g. "menu newGame_start", "startBox
-// button2_clicked"); after each click a frame runs and the screen is printed. It ends at the end of
-// the input, on Application.Quit, or once a level is loaded.
+// button2_clicked"), or a slider of the settings menu and its new value (e.g. "music 25"); after
+// each click a frame runs and the screen is printed. It ends at the end of the input, on
+// Application.Quit, or once a level is loaded.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -63,6 +64,8 @@ static class Program
 
         var scene = new Dictionary<string, MonoBehaviour> {
             { "menu", menu }, { "dialog", menu.dialog }, { "aboutBox", menu.aboutBox }, { "startBox", menu.startBox }, { "settings", settings } };
+        var sliders = new Dictionary<string, (Slider slider, Action changed)> {
+            { "music", (settings.music_slider, settings.musicSliderValueChange) }, { "sounds", (settings.sound_slider, settings.soundsSliderValueChange) } };
         Host.Frame();
         Show(menu);
         string line;
@@ -71,12 +74,18 @@ static class Program
             string[] click = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             MonoBehaviour target = null;
             var handler = click.Length == 2 && scene.TryGetValue(click[0], out target) ? target.GetType().GetMethod(click[1], Type.EmptyTypes) : null;
-            if (handler == null)
+            if (click.Length == 2 && sliders.TryGetValue(click[0], out var slider) && float.TryParse(click[1], out float value))
             {
-                Console.WriteLine("? type an object (" + string.Join(", ", scene.Keys) + ") and a handler, e.g. menu newGame_start");
+                // Dragging a slider sets its value within its range (0 to 100) and runs the handler that the scene hooks to it.
+                slider.slider.value = Math.Clamp(value, 0, 100);
+                slider.changed();
+            }
+            else if (handler == null)
+            {
+                Console.WriteLine("? type an object (" + string.Join(", ", scene.Keys) + ") and a handler, e.g. menu newGame_start, or a slider (" + string.Join(", ", sliders.Keys) + ") and a number, e.g. music 25");
                 continue;
             }
-            handler.Invoke(target, null);
+            else handler.Invoke(target, null);
             Host.Frame();
             Show(menu);
         }
@@ -87,7 +96,7 @@ static class Program
         foreach (var d in new[] { menu.startBox, menu.aboutBox, menu.dialog }.Where(d => d.gameObject.activeSelf))
             Console.WriteLine("[" + d.name + "] " + d.title + "\n  " + d.content_b + "\n  [" + d.btn_text + "] [" + d.btn_text2 + "]");
         Console.WriteLine("menu: " + (menu.gameObject.activeSelf ? "shown" : "hidden") + ", continue button: " + (menu.btn_continue.activeSelf ? "shown" : "hidden")
-            + (menu.menu.gameObject.activeSelf ? ", settings menu shown" : ""));
+            + (menu.menu.gameObject.activeSelf ? ", settings menu shown (music " + menu.menu.music_slider.value + ", sounds " + menu.menu.sound_slider.value + ")" : ""));
         if (Application.loadedLevelName != null) Console.WriteLine("level: " + Application.loadedLevelName);
     }
 }
