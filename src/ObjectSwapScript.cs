@@ -114,10 +114,9 @@ public class ObjectSwapScript : MonoBehaviour {
     anim2.Play("object_swap_out");
     anim2.speed = 2.0f;
 
-    // Runs before the index and sex update, so the callback receives the outgoing item's sprite.
-    changeSprite();
     _selectedObject = newsSelectedObject;
     isGirl = !isGirl;
+    changeSprite();
   }
 
   void changeSprite(){
@@ -145,12 +144,12 @@ public class ObjectSwapScript : MonoBehaviour {
       Camera.main.GetComponent<SoundManagerScript> ().playNativeSound ("click");
     // The pressed look shifts by the offsets; with defaults, 2.0 right and 1.3 up from the stored
     // positions.
-    g_objects [_selectedObject].transform.position = new Vector3 (obj_out_pos.x + offset_x, obj_out_pos.y + offset_y);
+    (isGirl ? g_objects : b_objects) [_selectedObject].transform.position = new Vector3 (obj_out_pos.x + offset_x, obj_out_pos.y + offset_y);
     gameObject.transform.position = new Vector3 (btn_out_pos.x + offset_x, btn_out_pos.y + offset_y);
   }
 
   public void mouse_up(){
-    g_objects [_selectedObject].transform.position = obj_out_pos;
+    (isGirl ? g_objects : b_objects) [_selectedObject].transform.position = obj_out_pos;
     gameObject.transform.position =btn_out_pos;
   }
 
@@ -159,7 +158,7 @@ public class ObjectSwapScript : MonoBehaviour {
   }
 
   public void mouse_leave(){
-    g_objects [_selectedObject].transform.position = obj_out_pos;
+    (isGirl ? g_objects : b_objects) [_selectedObject].transform.position = obj_out_pos;
     gameObject.transform.position = btn_out_pos;
   }
 
