@@ -84,7 +84,7 @@ public class GUI_main_menu_script : MonoBehaviour
         aboutBox.btn_text = "Zpět";
         aboutBox.title = "O hře...";
         aboutBox.content_b = "Rodiče odešli z domu a nechali Tě doma s mladším bráškou. Hugo je trochu „poděs“ a pokud necháš v jeho dosahu nebezpečné předměty, mohl by si ublížit. Pomoz Hugovi bezpečně projít domem a najít poklad po dědečkovi.";
-        ((Component)aboutBox).gameObject.SetActive(true);
+        aboutBox.gameObject.SetActive(true);
         gameObject.SetActive(false);
     }
     public void newGame_start()

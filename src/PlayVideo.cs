@@ -112,7 +112,7 @@ public class PlayVideo : MonoBehaviour {
 		index = 0;
 		MovieTexture movTexture = (MovieTexture)Resources.Load(videa[index]);
 		SetVideo(movTexture);
-		videoGUItex.texture =  movTexture as MovieTexture;
+		videoGUItex.texture =  movTexture;
 		movTexture.Play();
 		animating = true;
 		movieAS.clip = movTexture.audioClip;

@@ -11,7 +11,7 @@ public class UvodMain : MonoBehaviour
         Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol / 100f;
         if (Application.isMobilePlatform) {
             // Only mobile platforms stop the screen from dimming during play.
-            Screen.sleepTimeout = ((int)SleepTimeout.NeverSleep);
+            Screen.sleepTimeout = SleepTimeout.NeverSleep;
         }
         Application.targetFrameRate = 60;
 

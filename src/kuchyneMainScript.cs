@@ -28,7 +28,7 @@ public class kuchyneMainScript : MonoBehaviour {
 		Camera.main.GetComponent<AudioSource>().volume = Settings.Instance.music_vol/100f;
 
 		// Keeps the screen awake during video playback and idle planning time.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		gui = GameObject.Find("Canvas/GUI");
 
 		menu_pauza.restart = () => {
