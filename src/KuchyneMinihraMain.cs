@@ -8,7 +8,7 @@ using System;
 /// on the first wrong click or missed cold card.
 /// </summary>
 public class KuchyneMinihraMain : MonoBehaviour {
-	float timer1, timer2;
+	float showTimer, accTimer;
 	public int counter = 0;
 	public GameObject prefab_karta;
 	public Text txt_bodu;
@@ -101,22 +101,22 @@ public class KuchyneMinihraMain : MonoBehaviour {
 	
 	void Update () {
 		if(end)return;
-		timer1 += Time.deltaTime;
-		timer2 += Time.deltaTime;
+		showTimer += Time.deltaTime;
+		accTimer += Time.deltaTime;
 
 		// Once per accTime second the spawn interval shrinks 1% down to a 0.1 floor and the
 		// timeout 0.1% down to a floor of 1.
-		if(timer2 > accTime){
+		if(accTimer > accTime){
 			if(spotTime > 0.1){
 				spotTime *= 0.99f;
 			}
 			if(timeout > 1){
 				timeout *= 0.999f;
 			}
-			timer2 = 0;
+			accTimer = 0;
 		}
 
-		if(timer1 > showTime){
+		if(showTimer > showTime){
 			GameObject karta = null;
 			Vector3 center = karta_pos0.transform.position;
 			Vector3 offsetx = karta_pos_x.transform.position - center;
@@ -140,7 +140,7 @@ public class KuchyneMinihraMain : MonoBehaviour {
 				Camera.main.GetComponent<SoundManagerScript>().playSoundFromList(newCardSound, 0.8f);
 			}else Debug.Log("Nevykresluji");
 			
-			timer1 = 0;
+			showTimer = 0;
 			showTime = UnityEngine.Random.Range(spotTime, spotTime + 0.1f);
 		}
 	}

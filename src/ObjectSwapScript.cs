@@ -95,16 +95,16 @@ public class ObjectSwapScript : MonoBehaviour {
     Invoke("changeSprite",0.35f);
   }
 
-  public void sexSwap(int newsSelectedObject) {
+  public void sexSwap(int newSelectedObject) {
     Animator anim1,anim2;
     if (isGirl) {
         anim2 = g_objects [_selectedObject].GetComponent<Animator>();
-        anim1 = b_objects [newsSelectedObject].GetComponent<Animator>();
-        b_objects[newsSelectedObject].SetActive(true);
+        anim1 = b_objects [newSelectedObject].GetComponent<Animator>();
+        b_objects[newSelectedObject].SetActive(true);
     } else {
         anim2 = b_objects [_selectedObject].GetComponent<Animator>();
-        anim1 = g_objects [newsSelectedObject].GetComponent<Animator>();
-        g_objects[newsSelectedObject].SetActive(true);
+        anim1 = g_objects [newSelectedObject].GetComponent<Animator>();
+        g_objects[newSelectedObject].SetActive(true);
     }
 
     anim1.enabled = true;
@@ -114,7 +114,7 @@ public class ObjectSwapScript : MonoBehaviour {
     anim2.Play("object_swap_out");
     anim2.speed = 2.0f;
 
-    _selectedObject = newsSelectedObject;
+    _selectedObject = newSelectedObject;
     isGirl = !isGirl;
     changeSprite();
   }

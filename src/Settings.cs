@@ -8,7 +8,7 @@ public class Settings
 {
     public string urazMessage;                              // Text zpravy, co je za uraz v aktualnim minigame
     /// <summary>
-    /// The default is a single space. Dilna_Main shows this text only when it is longer than one
+    /// The default is a single space. The rooms show this text only when it is longer than one
     /// character, so the default shows nothing.
     /// </summary>
     public string urazMessage_red = " ";

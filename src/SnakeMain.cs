@@ -35,13 +35,13 @@ public class SnakeMain : MonoBehaviour
     /// games.
     /// </summary>
     static float timeOut;
-    float timer1 = -1;
+    float timer = -1;
     bool growing = false;
     /// <summary>
-    /// Inverted meaning: true stops the step timer. It starts true so nothing moves until
+    /// True stops the step timer. It starts true so nothing moves until
     /// initialize sets it to false.
     /// </summary>
-    bool runningGame = true;
+    bool gameStopped = true;
 
 
     //class
@@ -154,7 +154,7 @@ public class SnakeMain : MonoBehaviour
 
         createRat();
 
-        runningGame = false;
+        gameStopped = false;
 
 
     }
@@ -361,7 +361,7 @@ public class SnakeMain : MonoBehaviour
     void screenCrash()
     {
         // Stops stepping and opens the game-over window after 0.4 s so the crash is visible first.
-        runningGame = true;
+        gameStopped = true;
         Invoke("finish", 0.4f);
     }
     void eatRat()
@@ -388,13 +388,13 @@ public class SnakeMain : MonoBehaviour
     // Update is called once per frame
     void Update ()
     {
-        // Only the timer increment is guarded; once stopped, timer1 keeps its value.
-        if(!runningGame)
-        timer1 += Time.deltaTime;
-        if(timer1 > timeOut)
+        // Only the timer increment is guarded; once stopped, timer keeps its value.
+        if(!gameStopped)
+        timer += Time.deltaTime;
+        if(timer > timeOut)
         {            
             move(smer);
-            timer1 = 0;
+            timer = 0;
         }
 
         if (Input.GetKey("up"))

@@ -21,7 +21,7 @@ public class hadAnimation : MonoBehaviour {
 	}
 
 
-    void snakeCrawwling()
+    void snakeCrawling()
     {
         // Tilts to 347 degrees to match the down-right velocity below.
         gameObject.transform.rotation =  Quaternion.Euler(0,0, 347);
@@ -43,7 +43,7 @@ public class hadAnimation : MonoBehaviour {
         if(this.gameObject.GetComponent<SpriteRenderer>().enabled && !crawlingEnable)
         {
             crawlingEnable = true;
-            snakeCrawwling();
+            snakeCrawling();
         }
         if(gameObject.transform.position.x > 15)
         {
