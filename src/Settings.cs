@@ -45,7 +45,7 @@ public class Settings
 
     /// <summary>
     /// The order is fixed: zahrada, kuchyne, dilna, chodba, pokoj, pong. Index 2 is written by the
-    /// bottle minigame. The array length must match the six keys and the loop in deleteSettings.
+    /// bottle minigame. The array length must match the six keys.
     /// </summary>
     public int[] highScores = new int[6];
 
@@ -151,7 +151,7 @@ public class Settings
     /// </summary>
     public void deleteSettings()
     {
-        for (int i = 0; i < 6; i++ ) 
+        for (int i = 0; i < highScores.Length; i++ ) 
         {
             highScores[i] = 0;
         }
